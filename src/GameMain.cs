@@ -394,7 +394,7 @@ public class GameMain : GameAbstruct
 							Textures.StopQuery();
 							SetEnemyGauge();
 							StartCoroutine(LightUp());
-							alpaka_manager.alpaka.enemy.Appear();
+							alpaka_manager.enemy.Appear();
 						}
 					}
 				}
