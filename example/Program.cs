@@ -11,32 +11,40 @@ book.AddComponent<Book>();
 Engine.objects.Remove(book);
 Engine.prefabs["prefab/Book"] = book;
 BuildScene();
+string help = "commands: tap X Y, hold X Y SECONDS, wait SECONDS, screen, quit (X, Y: screen points, from the top left)";
+Console.WriteLine(help);
 Engine.Frame();
-Console.WriteLine("commands: tap X Y, hold X Y SECONDS, wait SECONDS, screen, quit (X, Y: screen points, from the top left)");
 
 string line;
 while(!Engine.quit && (line = Console.ReadLine()) != null)
 {
 	string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-	switch(a.Length > 0 ? a[0] : "")
+	try
 	{
-		case "tap":
-			Press(float.Parse(a[1]), float.Parse(a[2]), 0);
-			break;
-		case "hold":
-			Press(float.Parse(a[1]), float.Parse(a[2]), float.Parse(a[3]));
-			break;
-		case "wait":
-			Frames(float.Parse(a[1]), false);
-			break;
-		case "screen":
-			Engine.Show();
-			break;
-		case "quit":
-			return;
-		default:
-			Console.WriteLine("unknown command: " + line);
-			break;
+		switch(a[0])
+		{
+			case "tap":
+				Press(float.Parse(a[1]), float.Parse(a[2]), 0);
+				break;
+			case "hold":
+				Press(float.Parse(a[1]), float.Parse(a[2]), float.Parse(a[3]));
+				break;
+			case "wait":
+				Frames(float.Parse(a[1]), false);
+				break;
+			case "screen":
+				Engine.Show();
+				break;
+			case "quit":
+				return;
+			default:
+				Console.WriteLine(help);
+				break;
+		}
+	}
+	catch(Exception e) when(e is FormatException || e is IndexOutOfRangeException)
+	{
+		Console.WriteLine(help);
 	}
 }
 

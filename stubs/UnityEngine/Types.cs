@@ -168,7 +168,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static string file = Path.Combine(Application.persistentDataPath, "prefs.txt");
-		static Dictionary<string, int> prefs = File.Exists(file) ? File.ReadLines(file).Select(l => l.Split('=')).ToDictionary(kv => kv[0].Trim(), kv => int.Parse(kv[1])) : new Dictionary<string, int>();
+		static Dictionary<string, int> prefs = File.Exists(file) ? File.ReadLines(file).Where(l => l.Contains('=')).Select(l => l.Split('=')).ToDictionary(kv => kv[0].Trim(), kv => int.Parse(kv[1])) : new Dictionary<string, int>();
 		
 		public static int GetInt(string key, int default_value = 0)
 		{
