@@ -288,6 +288,8 @@ public class GameMain : GameAbstruct
 				string file = "screenshot.png";
 				
 				Application.CaptureScreenshot(file);
+				// The picture is written at the frame's end, so it is shared in the next frame.
+				yield return null;
 							
 				string path = Application.persistentDataPath + "/" + file;
 				

@@ -11,7 +11,7 @@ public class WebMediator
 	
 	public static void DoTweet(string text, string path)
 	{
-		Console.WriteLine("share \"" + text + "\" " + path);
+		Console.WriteLine("share \"" + text + "\" " + (System.IO.File.Exists(path) ? path : "(no picture at " + path + ")"));
 	}
 	
 	public static void ShowVideo()

@@ -62,7 +62,7 @@ public class GameTests
 	public void ShareIconSharesTextAndScreenshot()
 	{
 		string dir = Directory.CreateTempSubdirectory().FullName;
-		var (screens, _) = Play("GAME_FIRST=1 LEVEL=2 ENDING_0=1", $"tap 140 750", dir);
+		var (screens, _) = Play("GAME_FIRST=1 LEVEL=2 ENDING_0=1", "tap 140 750;wait 0.1", dir);
 		Assert.Contains($"share \"My alpaca is level 2 and I have seen 25% of the endings!\" {dir}/save/screenshot.png", screens[0]);
 		Assert.Contains("icon_status", File.ReadAllText(dir + "/save/screenshot.png"));
 	}

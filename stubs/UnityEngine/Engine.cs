@@ -101,7 +101,7 @@ namespace UnityEngine
 	}
 	
 	// The engine's frame, run by the host: Start before a component's first Update, then Update,
-	// the coroutines whose wait is over, and OnGUI; Destroy and LoadLevel take effect at its end.
+	// the coroutines whose wait is over, and OnGUI; a screenshot, Destroy and LoadLevel take effect at its end.
 	public static class Engine
 	{
 		public static List<GameObject> objects = new List<GameObject>();
@@ -109,7 +109,7 @@ namespace UnityEngine
 		public static Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		public static Dictionary<string, Action> levels = new Dictionary<string, Action>();
 		public static List<string> drawn = new List<string>();
-		public static string level_to_load;
+		public static string level_to_load, screenshot;
 		public static bool quit;
 		static int frame;
 		static List<KeyValuePair<float, IEnumerator>> routines = new List<KeyValuePair<float, IEnumerator>>();
@@ -162,6 +162,11 @@ namespace UnityEngine
 			}
 			drawn.Clear();
 			live.ForEach(b => Call(b, "OnGUI"));
+			if(screenshot != null)
+			{
+				System.IO.File.WriteAllLines(screenshot, drawn);
+				screenshot = null;
+			}
 			objects.RemoveAll(destroyed.Contains);
 			destroyed.Clear();
 			if(level_to_load != null)

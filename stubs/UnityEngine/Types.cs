@@ -205,11 +205,11 @@ namespace UnityEngine
 			Console.WriteLine("open " + url);
 		}
 		
-		// Nothing is rendered, so the screenshot holds what the last frame drew, as text.
+		// Written at the frame's end, as the engine does; nothing is rendered, so it holds what that frame drew, as text.
 		public static void CaptureScreenshot(string file)
 		{
 			Directory.CreateDirectory(persistentDataPath);
-			File.WriteAllLines(Path.Combine(persistentDataPath, file), Engine.drawn);
+			Engine.screenshot = Path.Combine(persistentDataPath, file);
 		}
 		
 		public static void Quit()
