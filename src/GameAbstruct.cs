@@ -9,7 +9,7 @@ public class GameAbstruct : MonoBehaviour
 	/// </summary>
 	public virtual GameObject GetRaycastObj(Camera c, Vector2 pos)
 	{
-		RaycastHit hit = new RaycastHit();
+		RaycastHit hit;
 		
 		Ray ray = c.ScreenPointToRay(new Vector3(pos.x, pos.y));
 		
