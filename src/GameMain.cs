@@ -694,13 +694,13 @@ public class GameMain : GameAbstruct
 	public virtual IEnumerator LightUp()
 	{
 		yield return new WaitForSeconds(1);
-		(back.renderer.material).color = new Color(0.4f, 0.4f, 0.4f, 1);
+		back.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1);
 		yield return new WaitForSeconds(0.1f);
-		(back.renderer.material).color = new Color(0.6f, 0.6f, 0.6f, 1);
+		back.renderer.material.color = new Color(0.6f, 0.6f, 0.6f, 1);
 		yield return new WaitForSeconds(0.1f);
-		(back.renderer.material).color = new Color(0.8f, 0.8f, 0.8f, 1);
+		back.renderer.material.color = new Color(0.8f, 0.8f, 0.8f, 1);
 		yield return new WaitForSeconds(0.1f);
-		(back.renderer.material).color = new Color(1, 1, 1, 1);
+		back.renderer.material.color = new Color(1, 1, 1, 1);
 	}
 	
 	/// <summary>
@@ -717,11 +717,11 @@ public class GameMain : GameAbstruct
 			query_wait = true;
 			
 			yield return new WaitForSeconds(1);
-			(back.renderer.material).color = new Color(0.8f, 0.8f, 0.8f, 1);
+			back.renderer.material.color = new Color(0.8f, 0.8f, 0.8f, 1);
 			yield return new WaitForSeconds(0.1f);
-			(back.renderer.material).color = new Color(0.6f, 0.6f, 0.6f, 1);
+			back.renderer.material.color = new Color(0.6f, 0.6f, 0.6f, 1);
 			yield return new WaitForSeconds(0.1f);
-			(back.renderer.material).color = new Color(0.4f, 0.4f, 0.4f, 1);
+			back.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1);
 			
 			yield return new WaitForSeconds(2);
 			
@@ -745,11 +745,11 @@ public class GameMain : GameAbstruct
 			query_wait = true;
 			
 			yield return new WaitForSeconds(1);
-			(back.renderer.material).color = new Color(0.8f, 0.8f, 0.8f, 1);
+			back.renderer.material.color = new Color(0.8f, 0.8f, 0.8f, 1);
 			yield return new WaitForSeconds(0.1f);
-			(back.renderer.material).color = new Color(0.6f, 0.6f, 0.6f, 1);
+			back.renderer.material.color = new Color(0.6f, 0.6f, 0.6f, 1);
 			yield return new WaitForSeconds(0.1f);
-			(back.renderer.material).color = new Color(0.4f, 0.4f, 0.4f, 1);
+			back.renderer.material.color = new Color(0.4f, 0.4f, 0.4f, 1);
 			
 			yield return new WaitForSeconds(2);
 			
