@@ -800,8 +800,6 @@ public class GameMain : GameAbstruct
 	
 	public virtual void OnGUI()
 	{
-		bool is_draw = true;
-			
 		GuiResources.energy_str.Draw(Textures.energy_str);
 		GuiResources.energy_gauge.Draw(false);
 		GuiResources.energy_num.Draw(false);
@@ -811,14 +809,13 @@ public class GameMain : GameAbstruct
 			GuiResources.icon_status.Draw(Textures.icon_status);
 			GuiResources.tweet.Draw(Textures.tweet);
 			GuiResources.icon_volume.Draw(Textures.icon_volume);
-			// is_draw is always true, so these compare the flags against true.
-			if(alpaka_manager.ChkVideoReward() == is_draw)
+			if(alpaka_manager.ChkVideoReward())
 			{
-				if(reward_icon_enabled == is_draw)
+				if(reward_icon_enabled)
 				{
 					GuiResources.reward_icon.Draw(Textures.reward_icon);
 				}
-				else if(reward_prompt_enabled == is_draw)
+				else if(reward_prompt_enabled)
 				{
 					GuiResources.reward_prompt.Draw(Textures.reward_prompt);
 				}
