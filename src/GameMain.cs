@@ -219,8 +219,8 @@ public class GameMain : GameAbstruct
 			return;
 		}
 		
-		// A new coroutine starts every frame; TouchEvent finishes in one frame unless the retry
-		// quit wait is reached.
+		// A new coroutine starts every frame; TouchEvent finishes in one frame unless it waits for
+		// the share's screenshot or before the retry's quit.
 		StartCoroutine(TouchEvent());
 	}
 	
